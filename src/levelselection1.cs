@@ -45,59 +45,9 @@ public class levelSelection1 : MonoBehaviour
     {
         // Runs every frame, so changes to the PlayerPrefs keys show up while this menu is open
         // without reopening it. Missing keys read as 0, which leaves everything shown.
-        if (PlayerPrefs.GetInt("levelPackOne") == 1)
-        {
-            level02L.SetActive(false);
-            level03L.SetActive(false);
-            level04L.SetActive(false);
-            level05L.SetActive(false);
-            level06L.SetActive(false);
-            level07L.SetActive(false);
-            level08L.SetActive(false);
-            level09L.SetActive(false);
-            level10L.SetActive(false);
-            
-        }
-        // Pack two covers levels 11 to 15 only. Levels 16 to 20 are reached by the all-levels key
-        // or by progress.
-        if (PlayerPrefs.GetInt("levelPackTwo") == 1)
-        {
-            level11L.SetActive(false);
-            level12L.SetActive(false);
-            level13L.SetActive(false);
-            level14L.SetActive(false);
-            level15L.SetActive(false);
-            
-            
-
-        }
-        // Covers every level from 2 to 20.
-        if (PlayerPrefs.GetInt("unLockAllLevls") == 1)
-        {
-            level02L.SetActive(false);
-            level03L.SetActive(false);
-            level04L.SetActive(false);
-            level05L.SetActive(false);
-            level06L.SetActive(false);
-            level07L.SetActive(false);
-            level08L.SetActive(false);
-            level09L.SetActive(false);
-            level10L.SetActive(false);
-            level11L.SetActive(false);
-            level12L.SetActive(false);
-            level13L.SetActive(false);
-            level14L.SetActive(false);
-            level15L.SetActive(false);
-            level16L.SetActive(false);
-            level17L.SetActive(false);
-            level18L.SetActive(false);
-            level19L.SetActive(false);
-            level20L.SetActive(false);
-
-        }
         // Key "levelN" equal to 1 hides the object for level N+1. For example, "level1" hides
-        // level02L and "level19" hides level20L. Each check sets the object either way, and these
-        // checks run after the pack checks above.
+        // level02L and "level19" hides level20L. Each check sets the object either way, so the pack
+        // checks below run after these ones.
         if (PlayerPrefs.GetInt("level1")==1)
         {
             level02L.SetActive(false);
@@ -249,6 +199,56 @@ public class levelSelection1 : MonoBehaviour
         else
         {
             level20L.SetActive(true);
+        }
+        if (PlayerPrefs.GetInt("levelPackOne") == 1)
+        {
+            level02L.SetActive(false);
+            level03L.SetActive(false);
+            level04L.SetActive(false);
+            level05L.SetActive(false);
+            level06L.SetActive(false);
+            level07L.SetActive(false);
+            level08L.SetActive(false);
+            level09L.SetActive(false);
+            level10L.SetActive(false);
+            
+        }
+        // Pack two covers levels 11 to 15 only. Levels 16 to 20 are reached by the all-levels key
+        // or by progress.
+        if (PlayerPrefs.GetInt("levelPackTwo") == 1)
+        {
+            level11L.SetActive(false);
+            level12L.SetActive(false);
+            level13L.SetActive(false);
+            level14L.SetActive(false);
+            level15L.SetActive(false);
+            
+            
+
+        }
+        // Covers every level from 2 to 20.
+        if (PlayerPrefs.GetInt("unLockAllLevls") == 1)
+        {
+            level02L.SetActive(false);
+            level03L.SetActive(false);
+            level04L.SetActive(false);
+            level05L.SetActive(false);
+            level06L.SetActive(false);
+            level07L.SetActive(false);
+            level08L.SetActive(false);
+            level09L.SetActive(false);
+            level10L.SetActive(false);
+            level11L.SetActive(false);
+            level12L.SetActive(false);
+            level13L.SetActive(false);
+            level14L.SetActive(false);
+            level15L.SetActive(false);
+            level16L.SetActive(false);
+            level17L.SetActive(false);
+            level18L.SetActive(false);
+            level19L.SetActive(false);
+            level20L.SetActive(false);
+
         }
         
         }
