@@ -306,7 +306,7 @@ public class MainMenu : MonoBehaviour
         {
             settingpan.SetActive(true);
             startGame = true;
-            StopCoroutine("loadlevel");
+            StopCoroutine("loadLevel");
            
 
 

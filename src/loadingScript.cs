@@ -46,7 +46,7 @@ public class loadingScript : MonoBehaviour
 
             }
 
-            if (PlayerPrefs.GetInt("Removeads") == 0)
+            if (PlayerPrefs.GetInt("removeads") == 0)
             {
                 if (adbool == true)
                 {
