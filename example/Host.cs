@@ -14,7 +14,7 @@ public static class Host
     /// <summary>
     /// Seconds of game time in one frame.
     /// </summary>
-    public const float frame = 0.05f;
+    const float frame = 0.05f;
 
     static readonly string[] scenes = new[] { "MainMenu", "LevelSelection", "LoadingScreen" }
         .Concat(Enumerable.Range(1, 20).Select(n => "Level" + n.ToString("00"))).ToArray();
