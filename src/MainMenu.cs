@@ -207,6 +207,7 @@ public class MainMenu : MonoBehaviour
         {
             GetComponent<AudioSource>().PlayOneShot(Buttonaudiclip, 1.0F);
             settingPanel.SetActive(true);
+            mainPanel.SetActive(false);
         }
         //quit panel
         else if (btn_name == "quitYes")

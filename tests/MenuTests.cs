@@ -75,6 +75,8 @@ public class MenuTests
         Assert.False(menu.notEnoughCoinsPanel.activeSelf);
         Host.Click("Buttons setting");
         Assert.True(menu.settingPanel.activeSelf);
+        Host.Click("Buttons back");
+        Assert.Equal(new[] { false, true, false }, new[] { menu.settingPanel.activeSelf, menu.mainPanel.activeSelf, menu.quitPanel.activeSelf });
     }
 
     [Fact]
