@@ -58,8 +58,8 @@ public class MainMenu : MonoBehaviour
         Time.timeScale = 1;
         instance = this;
         settingpan.SetActive(false);
-        // -1 keeps the screen from dimming or sleeping while the game runs.
-        Screen.sleepTimeout = -1;
+        // Keeps the screen from dimming or sleeping while the game runs.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         startGame = false;
         if (PlayerPrefs.GetInt("removeads") == 0)
         {
